@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Collections;
-using Library;
 using Microsoft.Win32;
 
 namespace Library
@@ -32,7 +31,7 @@ namespace Library
 			if(WorkReg.KeyRoot(regInfo))
 			{
 				RegistryKey		key,skey,ekey;
-				string[]		names;
+				string[]		names,buildNames;
 
 				key = regInfo.Key;
 
@@ -42,8 +41,8 @@ namespace Library
 					skey = key.OpenSubKey(name);
 					if(skey != null)
 					{
-						names = skey.GetSubKeyNames();
-						foreach(string buildInfo in names)
+						buildNames = skey.GetSubKeyNames();
+						foreach(string buildInfo in buildNames)
 						{
 							ekey = skey.OpenSubKey(buildInfo,false);
 							if(ekey != null)
@@ -66,8 +65,8 @@ namespace Library
 											sysItem.EName = exeName;
 											sysItem.RPath = exeName.Substring(0,exeName.LastIndexOf('\\')+1);
 
-											string[] names2 = install.GetValueNames();
-											foreach(string valName in names2)
+											string[] valNames = install.GetValueNames();
+											foreach(string valName in valNames)
 											{
 												if(valName.Length > 0)
 												{
@@ -92,12 +91,7 @@ namespace Library
 
 											sysItem.UpdateBuild = buildInfo;
 
-											bool append = true;
-
-											if(!sysItem.IsType(typeList))
-												append = false;
-
-											if(append)
+											if(sysItem.IsType(typeList))
 												list.Add(sysItem);
 										}
 									}
