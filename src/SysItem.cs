@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Library;
 using Microsoft.Win32;
 
 namespace Library
@@ -59,7 +58,7 @@ namespace Library
 		/// </summary>
 		public ProdProfile Profiles(string state_code,int age_last,int age_nearest)
 		{
-			string[]	list;
+			string[]	company_list;
 			DateTime	dtNow;
 			object		dtOn,dtOff;
 			ProdProfile	prof	= new ProdProfile();
@@ -98,9 +97,9 @@ namespace Library
 
 				// An empty setting leaves the list empty, which ListTest treats as matching
 				// anything.
-				list = new string[0];
+				company_list = new string[0];
 				if(Info.GetString("CompanyIndex").Length > 0)
-					list = Info.GetString("CompanyIndex").Split(',');
+					company_list = Info.GetString("CompanyIndex").Split(',');
 
 				string[] index_list = new string[0];
 				string	 index_item  = Info.GetString("ProductIndex");
@@ -120,20 +119,20 @@ namespace Library
 				if(type_item.Length > 0)
 					type_list = type_item.Split(',');
 
-				dtNow = System.DateTime.Today;
+				dtNow = DateTime.Today;
 
-				string[] arr = prof.ListRecord("");
-				for(int i=arr.Length,j=0; j<i; j++)
+				string[] records = prof.ListRecord("");
+				for(int count=records.Length,j=0; j<count; j++)
 				{
 					bool test = false;
-					if(ListTest(list,prof.GetString(arr[j] + ".Company")))
-						if(ListTest(index_list,prof.GetString(arr[j] + ".Index")))
-							if(ListTest(class_list,prof.GetString(arr[j] + ".Class")))
-								if(ListTest(type_list,prof.GetString(arr[j] + ".Type")))
+					if(ListTest(company_list,prof.GetString(records[j] + ".Company")))
+						if(ListTest(index_list,prof.GetString(records[j] + ".Index")))
+							if(ListTest(class_list,prof.GetString(records[j] + ".Class")))
+								if(ListTest(type_list,prof.GetString(records[j] + ".Type")))
 								{
 									test = true;
-									dtOn  = prof.GetData(arr[j] + ".DateOn");
-									dtOff = prof.GetData(arr[j] + ".DateOff");
+									dtOn  = prof.GetData(records[j] + ".DateOn");
+									dtOff = prof.GetData(records[j] + ".DateOff");
 									// A record needs a DateOn on or before today; a missing or
 									// non-date DateOff means no end.
 									if(dtOn is DateTime && dtNow >= (DateTime)dtOn)
@@ -148,25 +147,25 @@ namespace Library
 
 									// State code is looked up per record; zero or absent excludes
 									// the record.
-									if(prof.GetInt32(arr[j] + ".State()." + state_code) == 0)
+									if(prof.GetInt32(records[j] + ".State()." + state_code) == 0)
 										test = false;
 
 									int age_compare;
 									// Mode 1 compares age last birthday, any other mode age
 									// nearest; both issue limits are inclusive.
-									if(prof.GetInt32(arr[j] + ".Age().Mode") == 1)
+									if(prof.GetInt32(records[j] + ".Age().Mode") == 1)
 										age_compare = age_last;
 									else
 										age_compare = age_nearest;
 
-									if((int)age_compare < prof.GetInt32(arr[j] + ".Age().IssueMin")
-									|| (int)age_compare > prof.GetInt32(arr[j] + ".Age().IssueMax")
+									if(age_compare < prof.GetInt32(records[j] + ".Age().IssueMin")
+									|| age_compare > prof.GetInt32(records[j] + ".Age().IssueMax")
 									)
 										test = false;
 								}
 
 					if(!test)
-						prof.DropRecord(arr[j]);
+						prof.DropRecord(records[j]);
 				}
 			}
 
