@@ -29,7 +29,7 @@ namespace Library
 		private System.Windows.Forms.Button PushOK;
 
 		// constructors
-		public FormIntProd(float grow_rate, System.Collections.ArrayList int_list)
+		public FormIntProd(float grow_rate, ArrayList int_list)
 		{
 			InitializeComponent();
 
@@ -43,17 +43,17 @@ namespace Library
 
 			//	load list
 			TreeProduct.Root.NodeClear();
-			int link_int_count = int_list.Count;
-			for (int link_int_index = 0; link_int_index < link_int_count; ++link_int_index)
+			int int_count = int_list.Count;
+			for (int int_index = 0; int_index < int_count; ++int_index)
 			{
-				IntProdItem TheIntProds = (IntProdItem)int_list[link_int_index];
+				IntProdItem TheIntProd = (IntProdItem)int_list[int_index];
 
 				//	get company
-				int find_company = TreeProduct.Root.NodeIndex(TheIntProds.name_company);
+				int find_company = TreeProduct.Root.NodeIndex(TheIntProd.name_company);
 				CtrlTreeNode TheCompanyNode;
 				if (find_company == -1)
 				{
-					TheCompanyNode = new CtrlTreeNode(TheIntProds.name_company);
+					TheCompanyNode = new CtrlTreeNode(TheIntProd.name_company);
 					TheCompanyNode.FontSize = 16;
 					TheCompanyNode.IsEnabled = false;
 					TheCompanyNode.IsExpanded = false;
@@ -65,11 +65,11 @@ namespace Library
 				}
 
 				//	get system
-				int find_system = TheCompanyNode.NodeIndex(TheIntProds.name_system);
+				int find_system = TheCompanyNode.NodeIndex(TheIntProd.name_system);
 				CtrlTreeNode TheSystemNode;
 				if (find_system == -1)
 				{
-					TheSystemNode = new CtrlTreeNode(TheIntProds.name_system);
+					TheSystemNode = new CtrlTreeNode(TheIntProd.name_system);
 					TheSystemNode.FontSize = 14;
 					TheSystemNode.IsEnabled = false;
 					TheSystemNode.IsExpanded = false;
@@ -81,7 +81,7 @@ namespace Library
 				}
 					
 				//	add product
-				CtrlTreeNode TheProductNode = new CtrlTreeNode(TheIntProds.name_product, link_int_index);
+				CtrlTreeNode TheProductNode = new CtrlTreeNode(TheIntProd.name_product, int_index);
 				TheSystemNode.NodeAdd(TheProductNode);
 			}
 
@@ -105,12 +105,11 @@ namespace Library
 			}
 			set
 			{
-				int node_tag = value;
-				if (node_tag == -1)
+				if (value == -1)
 				{
 					TreeProduct.NodeSelected = null;
 				}
-				else if (!SelectItem(TreeProduct.Root, node_tag))
+				else if (!SelectItem(TreeProduct.Root, value))
 				{
 					// A value that no node carries, such as a position past the end of the list,
 					// throws.
